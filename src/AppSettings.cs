@@ -1,0 +1,5 @@
+public static class AppSettings
+{
+	// false in a release build
+	public static bool TESTING = false;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Car : BaseVehicle
+{
+	public PackedSprite GetSprite()
+	{
+		return GetComponent<PackedSprite>();
+	}
+}

@@ -1,0 +1,5 @@
+public enum ChallengeType
+{
+	SURVIVE,
+	CRASH
+}

@@ -1,0 +1,9 @@
+public class LevelData
+{
+	// the maps
+	public enum Level
+	{
+		DOWNTOWN,
+		FREEWAY
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShowRoomParkingPage : MonoBehaviour
+{
+	public int page;
+}
