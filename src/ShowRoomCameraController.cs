@@ -101,8 +101,9 @@ public class ShowRoomCameraController : MonoBehaviour
 		for (int i = 0; i < array.Length; i++)
 		{
 			ShowRoomCar showRoomCar2 = array[i];
-			// Matches on the stall number, not a car id; the first match wins.
-			if (showRoomCar2.stall.number == carDef.data.parkingNumber)
+			// Matches the car's parking number against the parking spots' numbers, as showroom
+			// stalls are numbered from 1 too; the first match wins.
+			if (!showRoomCar2.stall.showroom && showRoomCar2.stall.number == carDef.data.parkingNumber)
 			{
 				showRoomCar = showRoomCar2;
 				break;

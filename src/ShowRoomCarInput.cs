@@ -100,11 +100,29 @@ public class ShowRoomCarInput : ShowRoomInputBase
 		}
 		else if (type == TouchType.DOWN)
 		{
-			// DOWN never sets touchedCar, so UP and MOVE act only if a car was assigned elsewhere
-			// for this pointer.
+			// DOWN keeps the point and the car nearest to it within TOUCH_DISTANCE_MAX, which UP
+			// and MOVE then act on.
 			this.touchTime[pointerId] = Time.realtimeSinceStartup;
 			this.pointerLookup[pointerId] = pointerId;
+			this.firstTouchedPoint[pointerId] = worldPos;
+			this.touchedCar[pointerId] = this.GetNearestCar(worldPos);
 		}
+	}
+
+	protected ShowRoomCar GetNearestCar(Vector3 worldPos)
+	{
+		ShowRoomCar nearest = null;
+		float nearestDistance = ShowRoomCarInput.TOUCH_DISTANCE_MAX;
+		foreach (ShowRoomCar car in ShowRoomManager.ins.cars)
+		{
+			float distance = ((Vector2)(car.GetCenter() - worldPos)).magnitude;
+			if (car.gameObject.activeInHierarchy && distance < nearestDistance)
+			{
+				nearest = car;
+				nearestDistance = distance;
+			}
+		}
+		return nearest;
 	}
 
 	protected void TapCar(ShowRoomCar c)

@@ -16,8 +16,7 @@ public class ShowRoomInputManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sets mouseDown, and nothing resets it, so once pressed Update logs the touch delta every
-	/// frame.
+	/// Sets mouseDown, so Update logs the touch delta every frame until the release resets it.
 	/// </summary>
 	public void Vector3groundPress()
 	{
@@ -26,6 +25,7 @@ public class ShowRoomInputManager : MonoBehaviour
 
 	public void Vector3groundRelease()
 	{
+		this.mouseDown = false;
 	}
 
 	private void Update()

@@ -6,6 +6,8 @@ public class ShowroomNGUIInput : MonoBehaviour
 
 	public float threshold;
 
+	private ShowRoomCarInput carInput;
+
 	/// <summary>
 	/// Being the NGUI generic event handler makes this object receive drag and press events for
 	/// touches.
@@ -13,6 +15,7 @@ public class ShowroomNGUIInput : MonoBehaviour
 	private void Start()
 	{
 		UICamera.genericEventHandler = base.gameObject;
+		this.carInput = new ShowRoomCarInput(1);
 	}
 
 	private void Update()
@@ -21,6 +24,7 @@ public class ShowroomNGUIInput : MonoBehaviour
 
 	private void OnDrag(Vector2 delta)
 	{
+		this.HandOn(TouchType.MOVE);
 		// Total drag is converted to world size before comparison with threshold, so threshold is
 		// in world units. A leftward drag (negative) moves right.
 		float num = CameraUtil.ScreenSizeToWorldSize(UICamera.currentCamera, UICamera.currentTouch.totalDelta.x);
@@ -47,5 +51,16 @@ public class ShowroomNGUIInput : MonoBehaviour
 				ShowRoomManager.ins.OnBackgroundTap();
 			}
 		}
+		this.HandOn((!isDown) ? TouchType.UP : TouchType.DOWN);
+	}
+
+	/// <summary>
+	/// Hands every press, drag and release to the car input, at the touch's world position under
+	/// the car camera.
+	/// </summary>
+	private void HandOn(TouchType type)
+	{
+		Vector3 screenPos = UICamera.currentTouch.pos;
+		this.carInput.ProcessInput(screenPos, ShowRoomManager.ins.carCamera.ScreenToWorldPoint(screenPos), type, 0);
 	}
 }

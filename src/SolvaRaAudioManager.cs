@@ -58,6 +58,8 @@ public class SolvaRaAudioManager : MonoBehaviour
 	public AudioSource 		coin;
 
 	public bool []			changePitchOnLoop;
+
+	private float []		loopTime = new float[MAX_SOURCES];
 	
 	void Awake ()
 	{
@@ -88,6 +90,18 @@ public class SolvaRaAudioManager : MonoBehaviour
 		coin.clip = coinPickup;
 	}
 	
+	
+	// A looping source asked to change pitch on each loop takes a new random pitch each time its
+	// clip starts over.
+	void Update ()
+	{
+		for (int i=0;i<MAX_SOURCES;i++)
+		{
+			if (changePitchOnLoop[i] && sources[i].time < loopTime[i])
+				sources[i].pitch = Random.Range(0.9f, 1.1f);
+			loopTime[i] = sources[i].time;
+		}
+	}
 	
 	/////////////////////////////
 	////// static methods ///////

@@ -72,6 +72,9 @@ public class VisualEffectManager : MonoBehaviour {
 	
 	public static void Reset()
 	{
+		// Sends the effects still on screen back to the pool.
+		foreach (ExpireObject effect in FindObjectsOfType<ExpireObject>())
+			ObjectPool.instance.PoolObject(effect.gameObject);
 	}
 
 	// Use this for initialization
