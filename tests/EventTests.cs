@@ -102,7 +102,7 @@ public class EventTests : SceneTest
 		SolvaRaAudioManager.PlayButton();
 		SolvaRaAudioManager.Play(Audio.police, 1f, 1f, true);
 		SolvaRaAudioManager.PlayCoinSound();
-		Assert.Empty(Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying && s.clip.name != "backgroundMusic"));
+		Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), s => s.isPlaying && s.clip.name != "backgroundMusic");
 	}
 
 	[Fact]
