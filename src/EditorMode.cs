@@ -13,7 +13,7 @@ public class EditorMode : MonoBehaviour
 
 	public bool editing;
 	public bool _canInjectCars 	= default_canInjectCars;
-	public bool _runEvents;
+	public bool _runEvents = default_runEvents;
 	public bool _ignoreCollision = default_ignoreCollision;
 	public bool _showRoads;
 	public bool _showRoadHandles;

@@ -42,9 +42,9 @@ public class RoadSegmentMover : MonoBehaviour {
 	{
 		
 		scalarVelocity = speed;
+		this.rotate = rotate;
 		SetRoadSegment(segment, distanceInSegment);
 		myTransform = transform;
-		this.rotate = rotate;
 	}
 	
 	
@@ -106,6 +106,8 @@ public class RoadSegmentMover : MonoBehaviour {
                 int startIndex = Mathf.FloorToInt(segmentDistanceCovered * 100f);
 				if (startIndex < 0)
 					startIndex = 0;
+				if (startIndex >= bezNbPoints)
+					startIndex = bezNbPoints-1;
 				float newSegmentDistance = segmentDistanceCovered + distanceMoved;
 				if (newSegmentDistance > segmentLength)
 					newSegmentDistance = segmentLength;

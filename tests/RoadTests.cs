@@ -11,6 +11,11 @@ public class RoadTests : SceneTest
 		Car car = Find<Car>("car");
 		Near(new Vector3(-6f, -3.96f, 0f), tram.transform.position);
 		Near(new Vector3(0f, 1f, 0f), car.transform.rotation * new Vector3(0f, 1f, 0f), 0.1f);
+		// a new vehicle faces along the segment it starts on
+		GameObject van = new GameObject("van");
+		van.AddComponent<RoadSegmentMover>();
+		van.AddComponent<Car>().Init(Find<RoadSegment>("avenue"), CarDefinitionMaster.cars[0].data);
+		Near(new Vector3(1f, 0f, 0f), van.transform.rotation * new Vector3(0f, 1f, 0f));
 		Host.Wait(1f);
 		Near(new Vector3(-6f, -1.96f, 0f), tram.transform.position);
 		BaseVehicle.pausePhysics = true;
