@@ -45,7 +45,7 @@ public class ParkingSpot : MonoBehaviour
 		// Anchor is stored in hundredths of a world unit; direction is in degrees, turned into
 		// radians for the facing line.
 		Gizmos.DrawWireSphere(base.transform.position + this.anchor / 100f, 0.01f);
-		Gizmos.DrawLine(base.transform.position + this.anchor / 100f, base.transform.position + this.anchor / 100f + new Vector3(Mathf.Cos(this.direction * 0.0174532924f), Mathf.Sin(this.direction * 0.0174532924f), 0f) * 0.2f);
+		Gizmos.DrawLine(base.transform.position + this.anchor / 100f, base.transform.position + this.anchor / 100f + new Vector3(Mathf.Cos(this.direction * Mathf.Deg2Rad), Mathf.Sin(this.direction * Mathf.Deg2Rad), 0f) * 0.2f);
 	}
 
 	public Vector3 GetCarAnchor()

@@ -52,8 +52,8 @@ public class ShowRoomCameraController : MonoBehaviour
 	private static int GetPanelIndexFromPosition(float xpos)
 	{
 		// Example: x 2900 gives remainder 140, and (2900-140)/1380 = 2.
-		float num = xpos % 1380f;
-		return Mathf.RoundToInt((xpos - num) / 1380f);
+		float remainder = xpos % PANEL_SIZE;
+		return Mathf.RoundToInt((xpos - remainder) / PANEL_SIZE);
 	}
 
 	private void SetActivePanelsFromPosition(float xpos)
@@ -75,7 +75,7 @@ public class ShowRoomCameraController : MonoBehaviour
 			{
 				this.panelsRoot[i].SetActive(false);
 			}
-			num += 1380f;
+			num += PANEL_SIZE;
 		}
 	}
 
@@ -91,7 +91,7 @@ public class ShowRoomCameraController : MonoBehaviour
 
 	public static Vector3 GetDefaultPagePosition()
 	{
-		return new Vector3((float)ShowRoomCameraController.ins.currentPage * 1380f, 0f, ShowRoomCameraController.ins.myTransform.localPosition.z);
+		return new Vector3(ShowRoomCameraController.ins.currentPage * PANEL_SIZE, 0f, ShowRoomCameraController.ins.myTransform.localPosition.z);
 	}
 
 	public static void GoToPage(CarDefinition carDef)

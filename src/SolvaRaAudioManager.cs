@@ -71,8 +71,7 @@ public class SolvaRaAudioManager : MonoBehaviour
 	{
 		PlayBackgroundMusic();
 		
-		// Source count matches MAX_SOURCES, which Play and Stop loop over.
-		sources = new AudioSource[5];
+		sources = new AudioSource[MAX_SOURCES];
 		
 		changePitchOnLoop = new bool[MAX_SOURCES];
 		
