@@ -1,5 +1,3 @@
-using UnityEngine;
-
 public class Car : BaseVehicle
 {
 	public PackedSprite GetSprite()

@@ -21,7 +21,7 @@ public class EditorChallengeData : MonoBehaviour
 	public float				fakeInjectionTimer			= 1;
 	public int					fakeCarsOnRoadInitial		= 3;
 	public float				fakeCarsOnRoadIncreaseTimer	= 10;
-	public float				fakeMultiInjectionChance	= (float)0.15;
+	public float				fakeMultiInjectionChance	= 0.15f;
 	public int					fakeBonusTarget				= 10;
 	public int					fakeBonusIncrement			= 5;
 	public float				fakeAssassinRatioStart		= 2;		// starting ratio of all the cars that have to be the assassin car

@@ -1,5 +1,3 @@
-using I2.Loc;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class ParkingSpot : MonoBehaviour
@@ -68,6 +66,6 @@ public class ParkingSpot : MonoBehaviour
 		{
 			transform = transform.parent;
 		}
-		return (!(transform == null)) ? transform.GetComponent<ShowRoomParkingPage>() : null;
+		return transform != null ? transform.GetComponent<ShowRoomParkingPage>() : null;
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -115,13 +114,7 @@ public class ShowRoomCameraController : MonoBehaviour
 			return;
 		}
 		ShowRoomParkingPage parentPage = showRoomCar.stall.GetParentPage();
-		Debug.Log(string.Concat(new object[]
-		{
-			"Going to page: ",
-			parentPage.page,
-			" -- ",
-			carDef.data.carId
-		}));
+		Debug.Log("Going to page: " + parentPage.page + " -- " + carDef.data.carId);
 		ShowRoomCameraController.GoToPage(parentPage.page);
 	}
 

@@ -50,7 +50,7 @@ public class ShowRoomCarInput : ShowRoomInputBase
 		}
 		// Screen height in inches; when DPI is unknown, 150 is assumed. Example: 1536 px at 150
 		// dpi gives 10.24 in, so 7.68 / 10.24 = 0.75 and the threshold is 0.1875 world units.
-		float num2 = (float)Screen.height / num;
+		float num2 = Screen.height / num;
 		float num3 = 7.68f / num2;
 		this.STOP_SWIPE_THRESHOLD = num3 * 0.25f;
 		this.STOP_SWIPE_THRESHOLD_SQUARED = this.STOP_SWIPE_THRESHOLD * this.STOP_SWIPE_THRESHOLD;

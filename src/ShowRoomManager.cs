@@ -1,8 +1,6 @@
-using com.ootii.Messages;
 using I2.Loc;
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>

@@ -26,12 +26,12 @@ public class ShowRoomManager_CarSelected : FSMState
 		// reappears; the zeroed copy centers it horizontally.
 		this.defaultShowRoomButtonPosition = parent.carDescription_ButtonShowRoom.transform.position;
 		this.zeroedShowRoomButtonPosition = new Vector3(0f, this.defaultShowRoomButtonPosition.y, 0f);
-		parent.Vector3groundTap.Add(this, new Action(this.Vector3groundTap));
-		parent.onCarTap.Add(this, new Action<ShowRoomCar>(this.OnCarTap));
-		parent.onLeftArrow.Add(this, new Action(this.OnArrowLeft));
-		parent.onRightArrow.Add(this, new Action(this.OnArrowRight));
-		parent.onShowroomButton.Add(this, new Action(this.OnShowroomButton));
-		parent.Vector3Button.Add(this, new Action(this.Vector3Button));
+		parent.Vector3groundTap.Add(this, this.Vector3groundTap);
+		parent.onCarTap.Add(this, this.OnCarTap);
+		parent.onLeftArrow.Add(this, this.OnArrowLeft);
+		parent.onRightArrow.Add(this, this.OnArrowRight);
+		parent.onShowroomButton.Add(this, this.OnShowroomButton);
+		parent.Vector3Button.Add(this, this.Vector3Button);
 	}
 
 	public override void OnEnter(object userData)
@@ -47,7 +47,7 @@ public class ShowRoomManager_CarSelected : FSMState
 		// The car's vertical offset is clamped to ±cameraMaxYDisplacement, then scaled to UI units
 		// by half of manualHeight; e.g. y 3 with max 2 and height 768 gives 768.
 		vector.y = Mathf.Clamp(vector.y, -this.parent.cameraMaxYDisplacement, this.parent.cameraMaxYDisplacement);
-		TweenPosition.Begin(this.parent.carCamera.gameObject, ShowRoomManager_CarSelected.animationTime, vector * (float)this.parent.carUIRoot.manualHeight / 2f);
+		TweenPosition.Begin(this.parent.carCamera.gameObject, ShowRoomManager_CarSelected.animationTime, vector * this.parent.carUIRoot.manualHeight / 2f);
 	}
 
 	private void UpdateCarDescriptionUI()
@@ -87,8 +87,7 @@ public class ShowRoomManager_CarSelected : FSMState
 		// button becomes "remove".
 		if (this.currentSelection.carDef.pd.showroomStallNumber > 0)
 		{
-			UILabel expr_177 = this.parent.carDescription_Name;
-			expr_177.text = expr_177.text + " " + ScriptLocalization.CollectorClub_PostfixInShowroom;
+			this.parent.carDescription_Name.text += " " + ScriptLocalization.CollectorClub_PostfixInShowroom;
 			this.parent.carDescription_ButtonShowRoom.label.text = ScriptLocalization.CollectorClub_ButtonShowroomRemove;
 		}
 		else
@@ -166,10 +165,9 @@ public class ShowRoomManager_CarSelected : FSMState
 		ShowRoomCar[] array = UnityEngine.Object.FindObjectsOfType<ShowRoomCar>();
 		ShowRoomCar showRoomCar = null;
 		int parkingNumber = this.currentSelection.spec.parkingNumber;
-		ShowRoomCar[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < array.Length; i++)
 		{
-			ShowRoomCar showRoomCar2 = array2[i];
+			ShowRoomCar showRoomCar2 = array[i];
 			if (showRoomCar2.location == ShowRoomCar.Location.Parking)
 			{
 				if (direction > 0 && showRoomCar2.spec.parkingNumber > parkingNumber)
@@ -200,10 +198,9 @@ public class ShowRoomManager_CarSelected : FSMState
 		ShowRoomCar[] array = UnityEngine.Object.FindObjectsOfType<ShowRoomCar>();
 		ShowRoomCar showRoomCar = null;
 		int showroomStallNumber = this.currentSelection.carDef.pd.showroomStallNumber;
-		ShowRoomCar[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < array.Length; i++)
 		{
-			ShowRoomCar showRoomCar2 = array2[i];
+			ShowRoomCar showRoomCar2 = array[i];
 			if (showRoomCar2.location == ShowRoomCar.Location.Showroom)
 			{
 				if (direction > 0 && showRoomCar2.carDef.pd.showroomStallNumber > showroomStallNumber)
@@ -250,7 +247,7 @@ public class ShowRoomManager_CarSelected : FSMState
 			else
 			{
 				this.parent.goCarDescription.SetActive(false);
-				DialogSelectShowroomCar.Show(new DialogSelectShowroomCar.DialogSelectShowroomCarResponseDelegate(this.OnReplaceDialogCompleted));
+				DialogSelectShowroomCar.Show(this.OnReplaceDialogCompleted);
 			}
 		}
 		else

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [Serializable]
@@ -11,11 +10,11 @@ public class ShowRoomManager_Default : FSMState
 	public ShowRoomManager_Default(ShowRoomManager parent)
 	{
 		this.parent = parent;
-		parent.onLeftArrow.Add(this, new Action(this.OnLeftArrow));
-		parent.onRightArrow.Add(this, new Action(this.OnRightArrow));
-		parent.onCarTap.Add(this, new Action<ShowRoomCar>(this.OnCarTap));
-		parent.Vector3groundSwipe.Add(this, new Action<int>(this.Vector3groundSwipe));
-		parent.Vector3Button.Add(this, new Action(this.Vector3Button));
+		parent.onLeftArrow.Add(this, this.OnLeftArrow);
+		parent.onRightArrow.Add(this, this.OnRightArrow);
+		parent.onCarTap.Add(this, this.OnCarTap);
+		parent.Vector3groundSwipe.Add(this, this.Vector3groundSwipe);
+		parent.Vector3Button.Add(this, this.Vector3Button);
 	}
 
 	public override void OnEnter()

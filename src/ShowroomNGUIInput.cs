@@ -51,7 +51,7 @@ public class ShowroomNGUIInput : MonoBehaviour
 				ShowRoomManager.ins.OnBackgroundTap();
 			}
 		}
-		this.HandOn((!isDown) ? TouchType.UP : TouchType.DOWN);
+		this.HandOn(isDown ? TouchType.DOWN : TouchType.UP);
 	}
 
 	/// <summary>
