@@ -61,11 +61,11 @@ public class ParkingSpot : MonoBehaviour
 	/// </summary>
 	public ShowRoomParkingPage GetParentPage()
 	{
-		Transform transform = base.transform.parent;
-		while (transform != null && transform.GetComponent<ShowRoomParkingPage>() == null)
+		Transform ancestor = base.transform.parent;
+		while (ancestor != null && ancestor.GetComponent<ShowRoomParkingPage>() == null)
 		{
-			transform = transform.parent;
+			ancestor = ancestor.parent;
 		}
-		return transform != null ? transform.GetComponent<ShowRoomParkingPage>() : null;
+		return ancestor != null ? ancestor.GetComponent<ShowRoomParkingPage>() : null;
 	}
 }

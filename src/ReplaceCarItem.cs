@@ -11,15 +11,15 @@ public class ReplaceCarItem : MonoBehaviour
 	private void OnEnable()
 	{
 		// Slots with no car in their stall hide themselves each time they are enabled.
-		CarDefinition carDefByShowroomStallNumber = CarDefinitionMaster.GetCarDefByShowroomStallNumber(this.stallNumber);
-		if (carDefByShowroomStallNumber == null)
+		CarDefinition carDef = CarDefinitionMaster.GetCarDefByShowroomStallNumber(this.stallNumber);
+		if (carDef == null)
 		{
 			base.gameObject.SetActive(false);
 		}
 		else
 		{
-			this.labelName.text = carDefByShowroomStallNumber.data.name;
-			this.sprite.spriteName = carDefByShowroomStallNumber.data.spriteName;
+			this.labelName.text = carDef.data.name;
+			this.sprite.spriteName = carDef.data.spriteName;
 		}
 	}
 

@@ -57,13 +57,13 @@ public class ShowRoomCameraController : MonoBehaviour
 
 	private void SetActivePanelsFromPosition(float xpos)
 	{
-		float num = 0f;
+		float panelX = 0f;
 		// Panels within 98% of a page width of the camera x stay active, so at most two neighbours
 		// are active while scrolling.
-		float num2 = 1352.4f;
+		float activeDistance = 1352.4f;
 		for (int i = 0; i < this.panelsRoot.Length; i++)
 		{
-			if (Mathf.Abs(num - xpos) < num2)
+			if (Mathf.Abs(panelX - xpos) < activeDistance)
 			{
 				if (!this.panelsRoot[i].activeSelf)
 				{
@@ -74,7 +74,7 @@ public class ShowRoomCameraController : MonoBehaviour
 			{
 				this.panelsRoot[i].SetActive(false);
 			}
-			num += PANEL_SIZE;
+			panelX += PANEL_SIZE;
 		}
 	}
 
@@ -95,25 +95,25 @@ public class ShowRoomCameraController : MonoBehaviour
 
 	public static void GoToPage(CarDefinition carDef)
 	{
-		ShowRoomCar showRoomCar = null;
-		ShowRoomCar[] array = UnityEngine.Object.FindObjectsOfType<ShowRoomCar>();
-		for (int i = 0; i < array.Length; i++)
+		ShowRoomCar parkedCar = null;
+		ShowRoomCar[] cars = UnityEngine.Object.FindObjectsOfType<ShowRoomCar>();
+		for (int i = 0; i < cars.Length; i++)
 		{
-			ShowRoomCar showRoomCar2 = array[i];
+			ShowRoomCar car = cars[i];
 			// Matches the car's parking number against the parking spots' numbers, as showroom
 			// stalls are numbered from 1 too; the first match wins.
-			if (!showRoomCar2.stall.showroom && showRoomCar2.stall.number == carDef.data.parkingNumber)
+			if (!car.stall.showroom && car.stall.number == carDef.data.parkingNumber)
 			{
-				showRoomCar = showRoomCar2;
+				parkedCar = car;
 				break;
 			}
 		}
-		if (showRoomCar == null)
+		if (parkedCar == null)
 		{
 			Debug.Log("Could find car in the parking: " + carDef.data.carId);
 			return;
 		}
-		ShowRoomParkingPage parentPage = showRoomCar.stall.GetParentPage();
+		ShowRoomParkingPage parentPage = parkedCar.stall.GetParentPage();
 		Debug.Log("Going to page: " + parentPage.page + " -- " + carDef.data.carId);
 		ShowRoomCameraController.GoToPage(parentPage.page);
 	}

@@ -42,17 +42,17 @@ public class ShowRoomCarInput : ShowRoomInputBase
 			this.pointerLookup[j] = -1;
 		}
 		this.dicLastTap = new Dictionary<int, float>();
-		float num = Screen.dpi;
-		if (num == 0f)
+		float dpi = Screen.dpi;
+		if (dpi == 0f)
 		{
 			Debug.Log("Can't determine DPI, use default value");
-			num = 150f;
+			dpi = 150f;
 		}
 		// Screen height in inches; when DPI is unknown, 150 is assumed. Example: 1536 px at 150
 		// dpi gives 10.24 in, so 7.68 / 10.24 = 0.75 and the threshold is 0.1875 world units.
-		float num2 = Screen.height / num;
-		float num3 = 7.68f / num2;
-		this.STOP_SWIPE_THRESHOLD = num3 * 0.25f;
+		float screenHeightInches = Screen.height / dpi;
+		float referenceScale = 7.68f / screenHeightInches;
+		this.STOP_SWIPE_THRESHOLD = referenceScale * 0.25f;
 		this.STOP_SWIPE_THRESHOLD_SQUARED = this.STOP_SWIPE_THRESHOLD * this.STOP_SWIPE_THRESHOLD;
 	}
 
@@ -62,7 +62,7 @@ public class ShowRoomCarInput : ShowRoomInputBase
 	/// </summary>
 	public override void ProcessInput(Vector3 screenPos, Vector3 worldPos, TouchType type, int pointerId)
 	{
-		Vector3 vector = this.firstTouchedPoint[pointerId];
+		Vector3 firstPoint = this.firstTouchedPoint[pointerId];
 		if (type == TouchType.UP)
 		{
 			this.pointerLookup[pointerId] = -1;
@@ -70,7 +70,7 @@ public class ShowRoomCarInput : ShowRoomInputBase
 			{
 				if (Time.realtimeSinceStartup - this.touchTime[pointerId] < 1f)
 				{
-					if (Mathf.Abs(worldPos.x - vector.x) < this.STOP_SWIPE_THRESHOLD && Mathf.Abs(worldPos.y - vector.y) < this.STOP_SWIPE_THRESHOLD)
+					if (Mathf.Abs(worldPos.x - firstPoint.x) < this.STOP_SWIPE_THRESHOLD && Mathf.Abs(worldPos.y - firstPoint.y) < this.STOP_SWIPE_THRESHOLD)
 					{
 						this.TapCar(this.touchedCar[pointerId]);
 					}
@@ -88,7 +88,7 @@ public class ShowRoomCarInput : ShowRoomInputBase
 			{
 				// Once movement passes the threshold, the car is cleared, so a single touch fires
 				// at most one swipe.
-				if (Mathf.Abs(worldPos.x - vector.x) > this.STOP_SWIPE_THRESHOLD || Mathf.Abs(worldPos.y - vector.y) > this.STOP_SWIPE_THRESHOLD)
+				if (Mathf.Abs(worldPos.x - firstPoint.x) > this.STOP_SWIPE_THRESHOLD || Mathf.Abs(worldPos.y - firstPoint.y) > this.STOP_SWIPE_THRESHOLD)
 				{
 					if (Time.realtimeSinceStartup - this.touchTime[pointerId] < 1f)
 					{

@@ -43,11 +43,11 @@ public class ShowRoomManager_CarSelected : FSMState
 		this.parent.goCarDescription.SetActive(true);
 		this.UpdateCarDescriptionUI();
 		TweenOrthoSize.Begin(this.parent.carCamera.gameObject, ShowRoomManager_CarSelected.animationTime, 0.4f);
-		Vector3 vector = showRoomCar.GetCenter() + this.parent.zoomedCameraOffset;
+		Vector3 cameraTarget = showRoomCar.GetCenter() + this.parent.zoomedCameraOffset;
 		// The car's vertical offset is clamped to ±cameraMaxYDisplacement, then scaled to UI units
 		// by half of manualHeight; e.g. y 3 with max 2 and height 768 gives 768.
-		vector.y = Mathf.Clamp(vector.y, -this.parent.cameraMaxYDisplacement, this.parent.cameraMaxYDisplacement);
-		TweenPosition.Begin(this.parent.carCamera.gameObject, ShowRoomManager_CarSelected.animationTime, vector * this.parent.carUIRoot.manualHeight / 2f);
+		cameraTarget.y = Mathf.Clamp(cameraTarget.y, -this.parent.cameraMaxYDisplacement, this.parent.cameraMaxYDisplacement);
+		TweenPosition.Begin(this.parent.carCamera.gameObject, ShowRoomManager_CarSelected.animationTime, cameraTarget * this.parent.carUIRoot.manualHeight / 2f);
 	}
 
 	private void UpdateCarDescriptionUI()
@@ -162,31 +162,31 @@ public class ShowRoomManager_CarSelected : FSMState
 	/// </summary>
 	public void SelectNextCarInParking(int direction)
 	{
-		ShowRoomCar[] array = UnityEngine.Object.FindObjectsOfType<ShowRoomCar>();
-		ShowRoomCar showRoomCar = null;
+		ShowRoomCar[] cars = UnityEngine.Object.FindObjectsOfType<ShowRoomCar>();
+		ShowRoomCar nextCar = null;
 		int parkingNumber = this.currentSelection.spec.parkingNumber;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < cars.Length; i++)
 		{
-			ShowRoomCar showRoomCar2 = array[i];
-			if (showRoomCar2.location == ShowRoomCar.Location.Parking)
+			ShowRoomCar car = cars[i];
+			if (car.location == ShowRoomCar.Location.Parking)
 			{
-				if (direction > 0 && showRoomCar2.spec.parkingNumber > parkingNumber)
+				if (direction > 0 && car.spec.parkingNumber > parkingNumber)
 				{
-					if (showRoomCar == null || showRoomCar2.spec.parkingNumber < showRoomCar.spec.parkingNumber)
+					if (nextCar == null || car.spec.parkingNumber < nextCar.spec.parkingNumber)
 					{
-						showRoomCar = showRoomCar2;
+						nextCar = car;
 					}
 				}
-				else if (direction < 0 && showRoomCar2.spec.parkingNumber < parkingNumber && (showRoomCar == null || showRoomCar2.spec.parkingNumber > showRoomCar.spec.parkingNumber))
+				else if (direction < 0 && car.spec.parkingNumber < parkingNumber && (nextCar == null || car.spec.parkingNumber > nextCar.spec.parkingNumber))
 				{
-					showRoomCar = showRoomCar2;
+					nextCar = car;
 				}
 			}
 		}
-		if (showRoomCar != null)
+		if (nextCar != null)
 		{
 			this.parent.PopState();
-			this.parent.PushState(this, showRoomCar);
+			this.parent.PushState(this, nextCar);
 		}
 	}
 
@@ -195,31 +195,31 @@ public class ShowRoomManager_CarSelected : FSMState
 	/// </summary>
 	public void SelectNextCarInShowroom(int direction)
 	{
-		ShowRoomCar[] array = UnityEngine.Object.FindObjectsOfType<ShowRoomCar>();
-		ShowRoomCar showRoomCar = null;
+		ShowRoomCar[] cars = UnityEngine.Object.FindObjectsOfType<ShowRoomCar>();
+		ShowRoomCar nextCar = null;
 		int showroomStallNumber = this.currentSelection.carDef.pd.showroomStallNumber;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < cars.Length; i++)
 		{
-			ShowRoomCar showRoomCar2 = array[i];
-			if (showRoomCar2.location == ShowRoomCar.Location.Showroom)
+			ShowRoomCar car = cars[i];
+			if (car.location == ShowRoomCar.Location.Showroom)
 			{
-				if (direction > 0 && showRoomCar2.carDef.pd.showroomStallNumber > showroomStallNumber)
+				if (direction > 0 && car.carDef.pd.showroomStallNumber > showroomStallNumber)
 				{
-					if (showRoomCar == null || showRoomCar2.carDef.pd.showroomStallNumber < showRoomCar.carDef.pd.showroomStallNumber)
+					if (nextCar == null || car.carDef.pd.showroomStallNumber < nextCar.carDef.pd.showroomStallNumber)
 					{
-						showRoomCar = showRoomCar2;
+						nextCar = car;
 					}
 				}
-				else if (direction < 0 && showRoomCar2.carDef.pd.showroomStallNumber < showroomStallNumber && (showRoomCar == null || showRoomCar2.carDef.pd.showroomStallNumber > showRoomCar.carDef.pd.showroomStallNumber))
+				else if (direction < 0 && car.carDef.pd.showroomStallNumber < showroomStallNumber && (nextCar == null || car.carDef.pd.showroomStallNumber > nextCar.carDef.pd.showroomStallNumber))
 				{
-					showRoomCar = showRoomCar2;
+					nextCar = car;
 				}
 			}
 		}
-		if (showRoomCar != null)
+		if (nextCar != null)
 		{
 			this.parent.PopState();
-			this.parent.PushState(this, showRoomCar);
+			this.parent.PushState(this, nextCar);
 		}
 	}
 

@@ -15,7 +15,7 @@ public abstract class ShowRoomState : FSMState
 	{
 	}
 
-	public virtual void Vector3groundSwipe(int dit)
+	public virtual void Vector3groundSwipe(int dir)
 	{
 	}
 

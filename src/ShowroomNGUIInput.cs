@@ -27,10 +27,10 @@ public class ShowroomNGUIInput : MonoBehaviour
 		this.HandOn(TouchType.MOVE);
 		// Total drag is converted to world size before comparison with threshold, so threshold is
 		// in world units. A leftward drag (negative) moves right.
-		float num = CameraUtil.ScreenSizeToWorldSize(UICamera.currentCamera, UICamera.currentTouch.totalDelta.x);
-		if (Mathf.Abs(num) > this.threshold)
+		float dragDistance = CameraUtil.ScreenSizeToWorldSize(UICamera.currentCamera, UICamera.currentTouch.totalDelta.x);
+		if (Mathf.Abs(dragDistance) > this.threshold)
 		{
-			if (num < 0f)
+			if (dragDistance < 0f)
 			{
 				ShowRoomManager.ins.OnArrowRight();
 			}
