@@ -7,6 +7,6 @@ public static class CameraUtil
 	/// </summary>
 	public static float ScreenSizeToWorldSize(Camera camera, float pixels)
 	{
-		return pixels * 2f * camera.orthographicSize / (float)Screen.height;
+		return pixels * 2f * camera.orthographicSize / Screen.height;
 	}
 }
